@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class UIAudioManager : MonoBehaviour {
+public class AudioManager : MonoBehaviour {
 
 	AudioSource source;
 
@@ -59,6 +59,18 @@ public class UIAudioManager : MonoBehaviour {
 		if (Mainmenu.soundStatus)
             source.PlayOneShot(LevelSelectSoundEffect);
 
+	}
+
+	public void GameoverSound()
+	{
+		if (Mainmenu.soundStatus)
+            source.PlayOneShot(Gameover);
+	}
+
+	public void LevelCompleteSound()
+	{
+		if (Mainmenu.soundStatus)
+            source.PlayOneShot(LevelComplete);
 	}
 	
 }
