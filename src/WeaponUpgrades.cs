@@ -174,10 +174,9 @@ public class WeaponUpgrades : MonoBehaviour
                         // fillSprites is indexed by the level after buying, so it needs at least 6
                         // entries (0 to 5).
                         pistol_Firerate.GetComponent<Image>().sprite = fillSprites[PlayerPrefs.GetInt("pistolFireRateStatus")];
-                        // After the purchase that reaches level 4 neither branch runs: the index
-                        // stays at 3 and the text still shows the price just paid. The next
-                        // purchase charges that same price again.
-                        if(PlayerPrefs.GetInt("pistolFireRateStatus") < 4)
+                        // Below level 5 the index moves on to the next price; at level 5 the
+                        // text is cleared.
+                        if(PlayerPrefs.GetInt("pistolFireRateStatus") < 5)
                         {
                             pistolFireRatePriceIndex++;
                             pistol_FirerateText.text = "" + pistolFireRatePrices[pistolFireRatePriceIndex];
@@ -199,7 +198,7 @@ public class WeaponUpgrades : MonoBehaviour
                     {
                         PlayerPrefs.SetInt("pistolDamageStatus", PlayerPrefs.GetInt("pistolDamageStatus") + 1);
                         pistol_Damage.GetComponent<Image>().sprite = fillSprites[PlayerPrefs.GetInt("pistolDamageStatus")];
-                        if (PlayerPrefs.GetInt("pistolDamageStatus") < 4)
+                        if (PlayerPrefs.GetInt("pistolDamageStatus") < 5)
                         {
                             pistolDamagePriceIndex++;
                             pistol_DamageText.text = "" + pistolDamagePrices[pistolDamagePriceIndex];
@@ -221,7 +220,7 @@ public class WeaponUpgrades : MonoBehaviour
                     {
                         PlayerPrefs.SetInt("pistolReloadStatus", PlayerPrefs.GetInt("pistolReloadStatus") + 1);
                         pistol_Reload.GetComponent<Image>().sprite = fillSprites[PlayerPrefs.GetInt("pistolReloadStatus")];
-                        if (PlayerPrefs.GetInt("pistolReloadStatus") < 4)
+                        if (PlayerPrefs.GetInt("pistolReloadStatus") < 5)
                         {
                             pistolReloadPriceIndex++;
                             pistol_ReloadText.text = "" + pistolReloadPrices[pistolReloadPriceIndex];
@@ -246,7 +245,7 @@ public class WeaponUpgrades : MonoBehaviour
                     {
                         PlayerPrefs.SetInt("rifleFireRateStatus", PlayerPrefs.GetInt("rifleFireRateStatus") + 1);
                         rifle_Firerate.GetComponent<Image>().sprite = fillSprites[PlayerPrefs.GetInt("rifleFireRateStatus")];
-                        if (PlayerPrefs.GetInt("rifleFireRateStatus") < 4)
+                        if (PlayerPrefs.GetInt("rifleFireRateStatus") < 5)
                         {
                             rifleFireRatePriceIndex++;
                             rifle_FirerateText.text = "" + rifleFireRatePrices[rifleFireRatePriceIndex];
@@ -268,7 +267,7 @@ public class WeaponUpgrades : MonoBehaviour
                     {
                         PlayerPrefs.SetInt("rifleDamageStatus", PlayerPrefs.GetInt("rifleDamageStatus") + 1);
                         rifle_Damage.GetComponent<Image>().sprite = fillSprites[PlayerPrefs.GetInt("rifleDamageStatus")];
-                        if (PlayerPrefs.GetInt("rifleDamageStatus") < 4)
+                        if (PlayerPrefs.GetInt("rifleDamageStatus") < 5)
                         {
                             rifleDamagePriceIndex++;
                             rifle_DamageText.text = "" + rifleDamagePrices[rifleDamagePriceIndex];
@@ -290,7 +289,7 @@ public class WeaponUpgrades : MonoBehaviour
                     {
                         PlayerPrefs.SetInt("rifleReloadStatus", PlayerPrefs.GetInt("rifleReloadStatus") + 1);
                         rifle_Reload.GetComponent<Image>().sprite = fillSprites[PlayerPrefs.GetInt("rifleReloadStatus")];
-                        if (PlayerPrefs.GetInt("rifleReloadStatus") < 4)
+                        if (PlayerPrefs.GetInt("rifleReloadStatus") < 5)
                         {
                             rifleReloadPriceIndex++;
                             rifle_ReloadText.text = "" + rifleReloadPrices[rifleReloadPriceIndex];
