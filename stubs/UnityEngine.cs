@@ -59,6 +59,7 @@ namespace UnityEngine
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
         internal override bool Gone => destroyed || transform.parent is not null && transform.parent.gameObject.Gone;
         internal bool Kept => transform.parent is null ? kept : transform.parent.gameObject.Kept;
+        internal bool Shown => !Gone && activeInHierarchy;
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -71,7 +72,7 @@ namespace UnityEngine
 
         public void SetActive(bool value) => active = value;
 
-        public static GameObject Find(string name) => all.FirstOrDefault(g => g.name == name && !g.Gone && g.activeInHierarchy);
+        public static GameObject Find(string name) => all.FirstOrDefault(g => g.name == name && g.Shown);
     }
 
     public class Component : Object
@@ -129,7 +130,7 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> coroutines = new List<(MonoBehaviour, IEnumerator)>();
         internal static readonly List<string> labels = new List<string>();
 
-        static IEnumerable<GameObject> Shown => GameObject.all.Where(g => !g.Gone && g.activeInHierarchy).ToList();
+        static IEnumerable<GameObject> Shown => GameObject.all.Where(g => g.Shown).ToList();
 
         static void Each(Func<MonoBehaviour, bool> which, Action<MonoBehaviour> act)
         {
@@ -200,7 +201,7 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
+        public Vector3 origin;
     }
 
     public struct RaycastHit
@@ -222,11 +223,11 @@ namespace UnityEngine
     public class Camera : Component
     {
         public static Camera main =>
-            GameObject.all.FirstOrDefault(g => g.tag == "MainCamera" && !g.Gone && g.activeInHierarchy)?.GetComponent<Camera>();
+            GameObject.all.FirstOrDefault(g => g.tag == "MainCamera" && g.Shown)?.GetComponent<Camera>();
 
         /// <summary>A screen point is the world's x and y; the ray looks along +z.</summary>
         public Ray ScreenPointToRay(Vector3 position) =>
-            new Ray { origin = new Vector3(position.x, position.y, transform.position.z), direction = new Vector3(0, 0, 1) };
+            new Ray { origin = new Vector3(position.x, position.y, transform.position.z) };
     }
 
     public static class Physics
@@ -235,7 +236,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             var hit = GameObject.all
-                .Where(g => !g.Gone && g.activeInHierarchy && g.GetComponent<Collider>() is not null && (layerMask & 1 << g.layer) != 0)
+                .Where(g => g.Shown && g.GetComponent<Collider>() is not null && (layerMask & 1 << g.layer) != 0)
                 .Select(g => g.transform)
                 .Where(t => MathF.Sqrt(MathF.Pow(t.position.x - ray.origin.x, 2) + MathF.Pow(t.position.y - ray.origin.y, 2)) <= 0.5f)
                 .Where(t => t.position.z >= ray.origin.z && t.position.z - ray.origin.z <= maxDistance)
