@@ -216,11 +216,11 @@ public class LevelCompletion : MonoBehaviour
 		// A "start" event is logged only when the next index is a real level, not the final scene.
 		if (SceneManager.GetActiveScene().buildIndex +1 <= SceneManager.sceneCountInBuildSettings -2)
 		{
-			if (SceneManager.GetActiveScene().buildIndex > 9)
+			if (SceneManager.GetActiveScene().buildIndex + 1 > 9)
 			{
 				GoogleAnalyticsV4.instance.LogEvent("Mission Status " + (SceneManager.GetActiveScene().buildIndex + 1), "start", "status", 1);
 			}
-			else if (SceneManager.GetActiveScene().buildIndex <= 9)
+			else if (SceneManager.GetActiveScene().buildIndex + 1 <= 9)
 			{
 				GoogleAnalyticsV4.instance.LogEvent("Mission Status 0" + (SceneManager.GetActiveScene().buildIndex + 1), "start", "status", 1);
 			}

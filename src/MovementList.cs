@@ -74,13 +74,14 @@ public class MovementList : MonoBehaviour
     void Update()
     {
         // While paused, agent speed is held at zero and all input is skipped, so the agent freezes
-        // mid-path instead of losing its destination.
+        // mid-path instead of losing its destination. Only the resume sets full speed again, so the
+        // slow in-cover speed set below holds.
         if (PauseGame.isPause)
         {
             agent.speed = 0;
             return;
         }
-        else
+        else if (agent.speed == 0)
         {
             agent.speed = 3.5f;
         }

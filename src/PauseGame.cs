@@ -15,12 +15,8 @@ public class PauseGame : MonoBehaviour {
 	void Start () {
 		Time.timeScale = 1;
 		AudioManagerComponent = GetComponent<AudioManager>();
-        if (SceneManager.GetActiveScene().buildIndex != SceneManager.sceneCountInBuildSettings - 1)
-        {
-            // The tutorial scene keeps the previous pause state, so a pause set before loading it
-            // still holds.
-            isPause = false;
-        }
+		// Every scene, the tutorial too, starts unpaused, whatever the scene before it left.
+		isPause = false;
 		
 	}
 

@@ -61,16 +61,19 @@ public class WeaponUpgrades : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Start overwrites the points with 9000 and every level with 0, so progress never survives
+        // Only the first opening sets the points to 9000 and every level to 0, so progress survives
         // reopening the shop.
-        PlayerPrefs.SetInt("totalPlayersPoint", 9000);
-        PlayerPrefs.SetInt("pistolFireRateStatus", 0);
-        PlayerPrefs.SetInt("pistolDamageStatus", 0);
-        PlayerPrefs.SetInt("pistolReloadStatus", 0);
+        if (!PlayerPrefs.HasKey("totalPlayersPoint"))
+        {
+            PlayerPrefs.SetInt("totalPlayersPoint", 9000);
+            PlayerPrefs.SetInt("pistolFireRateStatus", 0);
+            PlayerPrefs.SetInt("pistolDamageStatus", 0);
+            PlayerPrefs.SetInt("pistolReloadStatus", 0);
 
-        PlayerPrefs.SetInt("rifleFireRateStatus", 0);
-        PlayerPrefs.SetInt("rifleDamageStatus", 0);
-        PlayerPrefs.SetInt("rifleReloadStatus", 0);
+            PlayerPrefs.SetInt("rifleFireRateStatus", 0);
+            PlayerPrefs.SetInt("rifleDamageStatus", 0);
+            PlayerPrefs.SetInt("rifleReloadStatus", 0);
+        }
 
         // selectedWeapon 1 is the pistol and 2 is the rifle. Panel 0 in weaponsPanels is never
         // toggled.

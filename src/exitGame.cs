@@ -41,6 +41,7 @@ public class exitGame : MonoBehaviour {
         if (ControlCanvas != null)
             ControlCanvas.SetActive(false);
 		
+        disabledCanvas = string.Empty;
         if (mainmenu_canvas.activeInHierarchy) {
 			mainmenu_canvas.SetActive (false);
             disabledCanvas = "MainmenuCanvas";

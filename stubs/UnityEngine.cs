@@ -309,6 +309,8 @@ namespace UnityEngine
 
         public static int GetInt(string key) => All.TryGetValue(key, out var value) ? value : 0;
 
+        public static bool HasKey(string key) => All.ContainsKey(key);
+
         public static void SetInt(string key, int value)
         {
             All[key] = value;

@@ -31,10 +31,12 @@ public class LevelTests : Play
 		Assert.Equal(3, Scene);
 		Run("Manager.LoadLevel1");
 		Assert.Equal(1, Scene);
-		Run("Manager.LoadMainmenu");
+		Run("Manager.PauseButton", "Manager.LoadMainmenu");
 		Assert.Equal(0, Scene);
 		Assert.True(Shown("Part0Levels"));
-		Run("Menu.Tutorial", "Manager.PauseTutorial");
+		Run("Menu.Tutorial");
+		Assert.False(PauseGame.isPause);
+		Run("Manager.PauseTutorial");
 		Assert.True(PauseGame.isPause);
 		Assert.False(Shown("PauseCanvas"));
 		Assert.Equal(0, Speed("Player") + Speed("Enemy2"));
@@ -63,6 +65,11 @@ public class LevelTests : Play
 		Run("Player.Vault", "Manager.AimMode");
 		Assert.True(Flag("Player", "IsVault"));
 		Assert.False(ControllsHandler.isAiming);
+		MovementList.isAiming = false;
+		MobileController.isShooting = true;
+		Run("tap 6 1", "tap 6 1", "wait 0.1");
+		Assert.True(Flag("Player", "MovingInCover"));
+		Assert.Equal(1.5f, Find("Player").GetComponent<UnityEngine.AI.NavMeshAgent>().speed);
 	}
 
 	[Fact]

@@ -113,6 +113,10 @@ public class MenuTests : Play
 		Assert.Equal("fill5", Find("PistolFireRateBar").GetComponent<Image>().sprite.name);
 		Run("UpgradesPanel.PurchaseUpgrade 1");
 		Assert.Equal(4700, PlayerPrefs.GetInt("totalPlayersPoint"));
+		Start("UpgradesPanel.SetActive true", "UpgradesPanel.PurchaseUpgrade 2");
+		Start("UpgradesPanel.SetActive true");
+		Assert.Equal("available   points  : 4400", Text("PointsText"));
+		Assert.Equal("500", Text("PistolDamagePrice"));
 	}
 
 	[Fact]

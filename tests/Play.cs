@@ -23,6 +23,7 @@ public abstract class Play
 		Mainmenu.rateTargetAttempt = 3;
 		MovementList.permanentWeaponNo = 1;
 		PauseGame.isPause = false;
+		CoverShooter.MobileController.isShooting = false;
 	}
 
 	/// <summary>Starts at the menu, then plays the commands; returns what was printed.</summary>
