@@ -94,7 +94,7 @@ public static class Scenes
 		main.SoundOff = Make("SoundOff");
 		main.MusicOn = Make("MusicOn");
 		main.MusicOff = Make("MusicOff");
-		Make("DontDestroy").AddComponent<ntdestroydo>();
+		Make("DontDestroy").AddComponent<DontDestroy>();
 		Shop(main.upgradesPanel);
 	}
 

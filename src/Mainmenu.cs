@@ -89,7 +89,7 @@ public class Mainmenu : MonoBehaviour
         // select instead of the main menu.
         if (activateLevelSelect)
         {
-            ntdestroydo.instance.gameObject.SetActive(true);
+            DontDestroy.instance.gameObject.SetActive(true);
             activateLevelSelect = false;
             MainmenuPanel.SetActive(false);
             int LevelState = PlayerPrefs.GetInt("LevelState");
@@ -118,7 +118,7 @@ public class Mainmenu : MonoBehaviour
 	public void characterSelectionPanel ()
 	{
 		
-		ntdestroydo.instance.gameObject.SetActive(false);
+		DontDestroy.instance.gameObject.SetActive(false);
 		MainmenuPanel.SetActive (false);
 		LevelSelectPanel.SetActive (false);
     }
@@ -168,7 +168,7 @@ public class Mainmenu : MonoBehaviour
           
 	public void SelectLevel(int levelNo)
 	{
-		ntdestroydo.instance.gameObject.SetActive(false);
+		DontDestroy.instance.gameObject.SetActive(false);
 		// Until the tutorial is done, every level choice loads the tutorial, which is the last
 		// build scene.
 		if (PlayerPrefs.GetInt("isTutorialCompleted") == 1)
@@ -197,7 +197,7 @@ public class Mainmenu : MonoBehaviour
 	public void LoadMainmenu()
 	{
 	
-			ntdestroydo.instance.gameObject.SetActive(true);
+			DontDestroy.instance.gameObject.SetActive(true);
 		
 		AudioManagerComponent.ButtonTapSound();
 		LevelSelectPanel.SetActive(false);
@@ -215,7 +215,7 @@ public class Mainmenu : MonoBehaviour
 		// Setting this means that after a level finishes and the menu reloads, it returns to level
 		// select.
 		activateLevelSelect = true;
-			ntdestroydo.instance.gameObject.SetActive(true);
+			DontDestroy.instance.gameObject.SetActive(true);
 		AudioManagerComponent.ButtonTapSound();
 		LevelSelectPanel.SetActive (true);
 		upgradesPanel.SetActive (false);

@@ -33,7 +33,7 @@ public class exitGame : MonoBehaviour {
 
 	public void ExitPanel () {
 
-        ntdestroydo.instance.gameObject.SetActive(false);
+        DontDestroy.instance.gameObject.SetActive(false);
 		AudioManagerComponent.ButtonTapSound();
 		gameExit_canvas.SetActive (true);
 
@@ -58,7 +58,7 @@ public class exitGame : MonoBehaviour {
     }
 
 	public void NoFunction () {
-        ntdestroydo.instance.gameObject.SetActive(true);
+        DontDestroy.instance.gameObject.SetActive(true);
 		AudioManagerComponent.ButtonTapSound();
 
 

@@ -4,9 +4,9 @@ using UnityEngine;
 /// Kept across scene loads, so the menu and the levels show and hide the same object through
 /// instance. A later copy, such as the one the menu scene brings again, destroys itself.
 /// </summary>
-public class ntdestroydo : MonoBehaviour {
+public class DontDestroy : MonoBehaviour {
 
-	public static ntdestroydo instance;
+	public static DontDestroy instance;
 
 	void Awake () {
 		if (instance == null)
