@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.SceneManagement;
 using CoverShooter;
 using UnityEngine.UI;
 using CoverShooter.MinimapSystem;
@@ -48,7 +49,7 @@ public class MovementList : MonoBehaviour
     public Sprite rifleImage;
 
     private bool isFirstTapped;
-    private bool canDoubleJump;
+    private bool isSecondTapped;
     private float setTime;
     private float currentTapTime;
 
@@ -93,7 +94,7 @@ public class MovementList : MonoBehaviour
 
         // A double tap was recognised. Ray-cast the current pointer and route to the first child
         // of the tapped cover, which serves as the stand point.
-        if (isFirstTapped && canDoubleJump)
+        if (isFirstTapped && isSecondTapped)
         {
             RaycastHit hit;
             if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 100, hitLayers))
@@ -117,7 +118,7 @@ public class MovementList : MonoBehaviour
             }
             // The tap state is cleared whether or not the ray hit cover, so a missed double tap
             // needs two fresh taps.
-            canDoubleJump = isFirstTapped = false; //restore
+            isSecondTapped = isFirstTapped = false; //restore
             currentTapTime = 0;
         }
 
@@ -156,7 +157,7 @@ public class MovementList : MonoBehaviour
             }
             else
             {
-                canDoubleJump = isFirstTapped = false;
+                isSecondTapped = isFirstTapped = false;
                 currentTapTime = 0;
             }
         }
@@ -173,7 +174,7 @@ public class MovementList : MonoBehaviour
             //check if second tap occurs before time reaches setTime
             else if (isFirstTapped && currentTapTime < setTime)
             {
-                canDoubleJump = true;
+                isSecondTapped = true;
             }
         }
     }
@@ -194,7 +195,7 @@ public class MovementList : MonoBehaviour
                 weaponNo = 1;
                 // The last scene in build settings never writes the permanent choice, so a switch
                 // there does not carry over.
-                if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex != (UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings) - 1)
+                if (SceneManager.GetActiveScene().buildIndex != SceneManager.sceneCountInBuildSettings - 1)
                 {
                     permanentWeaponNo = 1;
                 }
@@ -206,7 +207,7 @@ public class MovementList : MonoBehaviour
             playerMotorComponent.Gun = gunPistol;
             weaponNo = 0;
             source.PlayOneShot(switchSound);
-            if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex != (UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings) - 1)
+            if (SceneManager.GetActiveScene().buildIndex != SceneManager.sceneCountInBuildSettings - 1)
             {
                 permanentWeaponNo = 0;
             }
@@ -243,7 +244,7 @@ public class MovementList : MonoBehaviour
 
             // Drops any pending tap so a tap made during the run does not fire a new move on
             // arrival.
-            canDoubleJump = isFirstTapped = false; //restore
+            isSecondTapped = isFirstTapped = false; //restore
             currentTapTime = 0;
             inCover = true;
             isAiming = true;
