@@ -40,7 +40,7 @@ public class LevelCompletion : MonoBehaviour
         {
             // Found while still active, then hidden, because GameObject.Find does not return
             // inactive objects.
-            RateItPanel = GameObject.Find("RateItPanel").gameObject;
+            RateItPanel = GameObject.Find("RateItPanel");
 
             rateUsButton = GameObject.Find("RateUsButton").GetComponent<Button>();
             rateLaterButton = GameObject.Find("RateLaterButton").GetComponent<Button>();

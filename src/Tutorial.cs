@@ -47,10 +47,10 @@ public class Tutorial : MonoBehaviour
         enemy.SetActive(false);
         playerCover1.SetActive(false);
         playerCover2.SetActive(false);
-        FirstCoverText.gameObject.SetActive(false);
+        FirstCoverText.SetActive(false);
         aimText.gameObject.SetActive(false);
         shootText.gameObject.SetActive(false);
-        secondCoverText.gameObject.SetActive(false);
+        secondCoverText.SetActive(false);
         finalMsgText.gameObject.SetActive(false);
         isTutorialCompleted = PlayerPrefs.GetInt("isTutorialCompleted");
     }
@@ -88,7 +88,7 @@ public class Tutorial : MonoBehaviour
         {
             executed = true;
             playerCover1.SetActive(true);
-            FirstCoverText.gameObject.SetActive(true);
+            FirstCoverText.SetActive(true);
         }
         else if (tutorialStatus == 2 && executed)
         {
@@ -115,7 +115,7 @@ public class Tutorial : MonoBehaviour
             playerCover2.transform.GetChild(3).gameObject.SetActive(false);
             executed = true;
             enemy.SetActive(true);
-            secondCoverText.gameObject.SetActive(false);
+            secondCoverText.SetActive(false);
             finalMsgText.gameObject.SetActive(true);
             Invoke("RemoveText", 2.0f);
         }else if(tutorialStatus == 6 && executed)
@@ -130,7 +130,7 @@ public class Tutorial : MonoBehaviour
     void activateSecondCover()
     {
         aimText.gameObject.SetActive(false);
-        secondCoverText.gameObject.SetActive(true);
+        secondCoverText.SetActive(true);
         secondCover.SetActive(true);
     }
 
@@ -142,7 +142,7 @@ public class Tutorial : MonoBehaviour
 
     void activateShooting()
     {
-        FirstCoverText.gameObject.SetActive(false);
+        FirstCoverText.SetActive(false);
         shootButton.gameObject.SetActive(true);
         shootText.gameObject.SetActive(true);
     }
