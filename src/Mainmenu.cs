@@ -10,7 +10,7 @@ public class Mainmenu : MonoBehaviour
     /// </summary>
     public static int rateAttemptStatus;
 	public static int rateTargetAttempt = 3;
-    public static int levelLanunched;
+    public static int levelLaunched;
     public static int adAttempts = 0;
 
     public static int selectedWorld;
